@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Update_data : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+
+		GameObject money_dir = GameObject.Find ("Money");
+		Text money_text = money_dir.GetComponent<Text> ();
+        money_text.text = Current_data.money.ToString();
+
+        GameObject str = GameObject.Find ("Cars");
+
+		// Car buttons must be direct children of Cars and named exactly as the strings stored in
+		// allowed_cars.
+		foreach (Transform child in str.transform) {
+            //найдем кнопки машин
+            if (Current_data.allowed_cars.Contains(child.gameObject.name))
+            {//если машина есть в массиве купленных машин то удаляем кнопку покупки
+                foreach (Transform child_child in child.transform)
+                {
+                    if (child_child.name == "Button_buy")
+                    {
+                        // Removing the buy overlay and enabling the parent button turns a bought
+                        // car into a selectable one.
+                        Destroy(child_child.gameObject);
+						Button send_btn = child.gameObject.GetComponent<Button> ();
+						send_btn.interactable = true;
+                    }              
+                }
+            }
+        }
+    }
+
+
+
+	/// <summary>
+	/// Same pass as Start, callable after a purchase so the menu reflects the new money and cars
+	/// without reloading the scene.
+	/// </summary>
+	public static void Update_menu_ui (){
+
+		GameObject money_dir = GameObject.Find ("Money");
+		Text money_text = money_dir.GetComponent<Text> ();
+		money_text.text = Current_data.money.ToString();
+
+		GameObject str = GameObject.Find ("Cars");
+
+		foreach (Transform child in str.transform) {
+			//найдем кнопки машин
+			if (Current_data.allowed_cars.Contains(child.gameObject.name))
+			{//если машина есть в массиве купленных машин то удаляем кнопку покупки
+				foreach (Transform child_child in child.transform)
+				{
+					if (child_child.name == "Button_buy")
+					{
+						Destroy(child_child.gameObject);
+						Button send_btn = child.gameObject.GetComponent<Button> ();
+						send_btn.interactable = true;
+
+					}              
+				}
+			}
+		}
+	}
+}
