@@ -21,13 +21,8 @@ public static class Program
 		Start();
 		Console.WriteLine(Screen());
 		for (string line; (line = Console.ReadLine()) != null;)
-		{
-			try { Console.WriteLine(Do(line)); }
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine(Help); }
-		}
+			Console.WriteLine(Do(line));
 	}
-
-	const string Help = "commands: buy CAR, park, pickup N, produce, click X Y, reset";
 
 	static GameObject Add(string name, GameObject parent = null)
 	{
@@ -126,7 +121,7 @@ public static class Program
 				menu.GetComponent<Save_script>().DeleteAll();
 				break;
 			default:
-				return Help;
+				return "commands: buy CAR, park, pickup N, produce, click X Y, reset";
 		}
 		return Screen();
 	}

@@ -41,11 +41,11 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
     public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
     {
         Vector2 point;
-        // The local point is measured from the pivot, so adding 1 to its ratio over the size maps
-        // it into 0..1 only when the pivot sits at the top-right corner.
+        // The local point is measured from the pivot, so adding the pivot to its ratio over the
+        // size maps it into 0..1.
         RectTransformUtility.ScreenPointToLocalPointInRectangle(_image.rectTransform, sp, eventCamera, out point);
         Rect rectBounds = _image.rectTransform.rect;
-        Vector2 normalized = new Vector2(1f + point.x / rectBounds.width, 1f + point.y / rectBounds.height);
+        Vector2 normalized = new Vector2(_image.rectTransform.pivot.x + point.x / rectBounds.width, _image.rectTransform.pivot.y + point.y / rectBounds.height);
 
         Rect spriteRect = _image.sprite.rect;
         Vector2 texPoint = new Vector2(spriteRect.x + normalized.x * spriteRect.width, spriteRect.y + normalized.y * spriteRect.height);

@@ -61,7 +61,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-		// Runs the named method, public or not, of every component that has it, as Unity does by name.
+		// Runs the named method of every component that has it, public or not.
 		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (Component component in components.ToArray())
@@ -84,7 +84,7 @@ namespace UnityEngine
 	public class Collider : Component { }
 	public class Camera : Component { }
 
-	// Enumerates its direct children over a copy, so a child may be destroyed during the loop.
+	// Enumerates a copy of its children, so that a child may be destroyed in the loop.
 	public class Transform : Component, IEnumerable
 	{
 		readonly List<Transform> children = new List<Transform>();
@@ -134,16 +134,13 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static Color Lerp(Color x, Color y, float t) => new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
+		public float a;
 	}
 
 	public struct Color32
 	{
 		public byte r, g, b, a;
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 	}
 
 	// Pixels row by row from the bottom, as Unity keeps them.
@@ -167,13 +164,14 @@ namespace UnityEngine
 
 		public Color32[] GetPixels32() => isReadable ? pixels : throw new UnityException("Texture '" + name + "' is not readable.");
 
-		// Samples between the four nearest pixel centres, the edges clamped.
+		// The alpha between the four nearest pixel centres, the edges clamped.
 		public Color GetPixelBilinear(float u, float v)
 		{
 			float x = u * width - 0.5f, y = v * height - 0.5f;
 			int i = (int)Math.Floor(x), j = (int)Math.Floor(y);
-			Color At(int di, int dj) => pixels[Math.Clamp(j + dj, 0, height - 1) * width + Math.Clamp(i + di, 0, width - 1)];
-			return Color.Lerp(Color.Lerp(At(0, 0), At(1, 0), x - i), Color.Lerp(At(0, 1), At(1, 1), x - i), y - j);
+			float At(int di, int dj) => pixels[Math.Clamp(j + dj, 0, height - 1) * width + Math.Clamp(i + di, 0, width - 1)].a / 255f;
+			float Lerp(float p, float q, float t) => p + (q - p) * t;
+			return new Color { a = Lerp(Lerp(At(0, 0), At(1, 0), x - i), Lerp(At(0, 1), At(1, 1), x - i), y - j) };
 		}
 	}
 
@@ -200,7 +198,7 @@ namespace UnityEngine
 		public static void LogError(object message) => Console.Error.WriteLine(message);
 	}
 
-	// Kept in a small text file beside the running program, a key and its value a line.
+	// Kept in a text file beside the running program.
 	public static class PlayerPrefs
 	{
 		static readonly string file = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
@@ -215,8 +213,8 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
-		public static int GetInt(string key, int defaultValue = 0) => HasKey(key) ? int.Parse(prefs[key]) : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => prefs.GetValueOrDefault(key, defaultValue);
+		public static int GetInt(string key) => int.Parse(prefs.GetValueOrDefault(key, "0"));
+		public static string GetString(string key) => prefs.GetValueOrDefault(key, "");
 		public static void SetInt(string key, int value) => Set(key, value.ToString());
 		public static void SetString(string key, string value) => Set(key, value);
 

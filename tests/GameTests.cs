@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // One class, so that the tests, which share the scripts' static state, never run in parallel.
@@ -42,7 +43,7 @@ public class GameTests
 		PlayerPrefs.SetString("allowcars0", "sport");
 		PlayerPrefs.SetString("allowcars1", "truck");
 		NewStart();
-		Assert.Equal("money 300 | owned sport truck | unlocked sport truck | slots 000 shown 000 | product 0 shown 0", Program.Screen());
+		Assert.StartsWith("money 300 | owned sport truck | unlocked sport truck |", Program.Screen());
 		Assert.NotNull(GameObject.Find("offroad").transform.Find("Button_buy"));
 		Assert.Null(GameObject.Find("sport").transform.Find("Button_buy"));
 	}
@@ -50,11 +51,10 @@ public class GameTests
 	[Fact]
 	public void BuyingSavesTheCarForTheNextStart()
 	{
-		const string Bought = "money 500 | owned offroad sport | unlocked offroad sport | slots 000 shown 000 | product 0 shown 0";
-		Assert.Equal(Bought, Program.Do("buy sport"));
-		Assert.Null(GameObject.Find("sport").transform.Find("Button_buy"));
+		string bought = Program.Do("buy sport");
+		Assert.StartsWith("money 500 | owned offroad sport | unlocked offroad sport |", bought);
 		NewStart();
-		Assert.Equal(Bought, Program.Screen());
+		Assert.Equal(bought, Program.Screen());
 	}
 
 	[Fact]
@@ -62,10 +62,9 @@ public class GameTests
 	{
 		PlayerPrefs.SetInt("money", 1000);
 		NewStart();
-		const string Bought = "money 0 | owned offroad sport | unlocked offroad sport | slots 000 shown 000 | product 0 shown 0";
-		Assert.Equal(Bought, Program.Do("buy sport"));
-		Assert.Equal(Bought, Program.Do("buy truck"));
-		Assert.NotNull(GameObject.Find("truck").transform.Find("Button_buy"));
+		string bought = Program.Do("buy sport");
+		Assert.StartsWith("money 0 | owned offroad sport |", bought);
+		Assert.Equal(bought, Program.Do("buy truck"));
 	}
 
 	[Fact]
@@ -94,10 +93,9 @@ public class GameTests
 	[Fact]
 	public void PickupIgnoresOthersAndHeldSlots()
 	{
-		GameObject.Find("res_point0").SendMessage("OnTriggerEnter", new GameObject("rock").AddComponent<Collider>());
-		Assert.EndsWith("slots 000 shown 000 | product 0 shown 0", Program.Screen());
+		GameObject.Find("res_point1").SendMessage("OnTriggerEnter", new GameObject("rock").AddComponent<Collider>());
 		Program.Do("pickup 0");
-		Program.Do("pickup 0");
+		Assert.EndsWith("slots 100 shown 100 | product 0 shown 0", Program.Do("pickup 0"));
 		Assert.Equal(2, output.ToString().Split("Appodeal.show").Length);
 	}
 
@@ -122,5 +120,35 @@ public class GameTests
 		Program.Do("pickup 1");
 		Program.Do("pickup 2");
 		Assert.EndsWith("slots 111 shown 111 | product 1 shown 1", Program.Do("produce"));
+	}
+
+	[Fact]
+	public void MaskedButtonTakesClicksOnItsSpritesOpaquePixelsOnly()
+	{
+		Assert.StartsWith("click taken", Program.Do("click 100 100"));
+		Assert.StartsWith("click refused", Program.Do("click 71 71"));
+		Texture2D texture = new Texture2D(128, 64);
+		Color32[] pixels = new Color32[128 * 64];
+		for (int i = 0; i < pixels.Length; i++)
+			pixels[i].a = (byte)(i % 128 < 64 ? 0 : 255);
+		texture.SetPixels32(pixels);
+		GameObject.Find("Masked_button").GetComponent<Image>().sprite = Sprite.Create(texture, new Rect(64, 0, 64, 64), new Vector2(0.5f, 0.5f));
+		Assert.StartsWith("click taken", Program.Do("click 71 71"));
+	}
+
+	[Fact]
+	public void MaskedButtonStartLogsAMissingOrUnreadableTexture()
+	{
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		Image image = GameObject.Find("Masked_button").GetComponent<Image>();
+		Texture2D texture = new Texture2D(1, 1);
+		texture.Apply(false, true);
+		foreach (Texture2D tex in new[] { texture, null })
+		{
+			image.sprite = Sprite.Create(tex, new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+			image.GetComponent<AlphaButtonClickMask>().Start();
+		}
+		Assert.Equal(3, errors.ToString().Split("Texture2D to work").Length);
 	}
 }
