@@ -39,7 +39,7 @@ public class Save_script : MonoBehaviour {
 		// Entries are appended, so loading twice without clearing allowed_cars duplicates every
 		// car.
 		int i = 0;
-		while (PlayerPrefs.HasKey (("allowcars"+i).ToString())) {
+		while (PlayerPrefs.HasKey ("allowcars"+i)) {
 			Current_data.allowed_cars.Add (PlayerPrefs.GetString ("allowcars" + i));//загрузка масива машин в префах
 			i += 1;
 		}
