@@ -6,15 +6,15 @@ public class Update_data : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-		GameObject money_dir = GameObject.Find ("Money");
-		Text money_text = money_dir.GetComponent<Text> ();
+		GameObject money_object = GameObject.Find ("Money");
+		Text money_text = money_object.GetComponent<Text> ();
         money_text.text = Current_data.money.ToString();
 
-        GameObject str = GameObject.Find ("Cars");
+        GameObject cars = GameObject.Find ("Cars");
 
 		// Car buttons must be direct children of Cars and named exactly as the strings stored in
 		// allowed_cars.
-		foreach (Transform child in str.transform) {
+		foreach (Transform child in cars.transform) {
             //найдем кнопки машин
             if (Current_data.allowed_cars.Contains(child.gameObject.name))
             {//если машина есть в массиве купленных машин то удаляем кнопку покупки
@@ -25,8 +25,8 @@ public class Update_data : MonoBehaviour {
                         // Removing the buy overlay and enabling the parent button turns a bought
                         // car into a selectable one.
                         Destroy(child_child.gameObject);
-						Button send_btn = child.gameObject.GetComponent<Button> ();
-						send_btn.interactable = true;
+						Button car_button = child.gameObject.GetComponent<Button> ();
+						car_button.interactable = true;
                     }              
                 }
             }
@@ -41,13 +41,13 @@ public class Update_data : MonoBehaviour {
 	/// </summary>
 	public static void Update_menu_ui (){
 
-		GameObject money_dir = GameObject.Find ("Money");
-		Text money_text = money_dir.GetComponent<Text> ();
+		GameObject money_object = GameObject.Find ("Money");
+		Text money_text = money_object.GetComponent<Text> ();
 		money_text.text = Current_data.money.ToString();
 
-		GameObject str = GameObject.Find ("Cars");
+		GameObject cars = GameObject.Find ("Cars");
 
-		foreach (Transform child in str.transform) {
+		foreach (Transform child in cars.transform) {
 			//найдем кнопки машин
 			if (Current_data.allowed_cars.Contains(child.gameObject.name))
 			{//если машина есть в массиве купленных машин то удаляем кнопку покупки
@@ -56,8 +56,8 @@ public class Update_data : MonoBehaviour {
 					if (child_child.name == "Button_buy")
 					{
 						Destroy(child_child.gameObject);
-						Button send_btn = child.gameObject.GetComponent<Button> ();
-						send_btn.interactable = true;
+						Button car_button = child.gameObject.GetComponent<Button> ();
+						car_button.interactable = true;
 
 					}              
 				}
