@@ -13,7 +13,7 @@ public class buy_map : MonoBehaviour {
     }
     public void buyMap(int map_price) {
 
-        Text money = GameObject.Find("Money").GetComponent<Text>();
+        Text money_text = GameObject.Find("Money").GetComponent<Text>();
         // A price equal to the current money is allowed, leaving 0.
         if (Current_data.money - map_price >= 0) {
 
@@ -22,7 +22,7 @@ public class buy_map : MonoBehaviour {
             // names Update_data looks for.
             Current_data.allowed_cars.Add(gameObject.transform.parent.gameObject.name);
 
-            money.text = Current_data.money.ToString();    // запихнул в текст
+            money_text.text = Current_data.money.ToString();    // запихнул в текст
 
             // Only this component is removed; Update_menu_ui then destroys the Button_buy object
             // itself.
